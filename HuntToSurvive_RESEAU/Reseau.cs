@@ -84,10 +84,18 @@ namespace HuntToSurvive_RESEAU
                 {
                     action();
                 }
-                catch (Exception e) when (e is IOException || e is SocketException || e is ObjectDisposedException || e is InvalidOperationException)
+                catch (Exception e) when (ErreurReseau(e))
                 {
                 }
             }) { IsBackground = true }.Start();
+        }
+
+        /// <summary>
+        /// Vrai pour une erreur de connexion, d'écoute ou de flux fermé
+        /// </summary>
+        private static bool ErreurReseau(Exception e)
+        {
+            return e is IOException || e is SocketException || e is ObjectDisposedException || e is InvalidOperationException;
         }
 
         /// <summary>
@@ -136,7 +144,7 @@ namespace HuntToSurvive_RESEAU
                     string coup = connexion.lecteur.ReadLine() ?? throw new IOException();
                     connexion.ecrivain.WriteLine(Appliquer(coup));
                 }
-                catch (Exception e) when (!termine && (e is IOException || e is ObjectDisposedException))
+                catch (Exception e) when (!termine && ErreurReseau(e))
                 {
                     partie.TuerJoueur(numero);
                 }
@@ -149,7 +157,7 @@ namespace HuntToSurvive_RESEAU
                 {
                     connexion.ecrivain.WriteLine("FIN");
                 }
-                catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+                catch (Exception e) when (ErreurReseau(e))
                 {
                 }
             }

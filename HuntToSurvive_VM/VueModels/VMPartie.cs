@@ -74,6 +74,5 @@ namespace HuntToSurvive_VM.VueModels
         public void MangerMonstres() => Metier.MangerMonstres();
         public void BlesserJoueurs() => Metier.BlesserJoueurs();
         public void FinDuCycle() => Metier.FinDuCycle();
-        public void TuerJoueur(int numero) => Metier.TuerJoueur(numero);
     }
 }

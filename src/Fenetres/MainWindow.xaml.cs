@@ -39,8 +39,6 @@ namespace HuntToSurvive_IHM
         /// <param name="nouvelEcran">Ecran à afficher</param>
         private void SwitchEcran(Ecran nouvelEcran)
         {
-            // During a fade-out this still points to the old, already closed screen. It only
-            // changes once the panel is fully opaque.
             ecran = nouvelEcran;
             GridEcran.Children.Clear();
             GridEcran.Children.Add(nouvelEcran);
@@ -95,6 +93,8 @@ namespace HuntToSurvive_IHM
             {
                 // Fermeture de l'écran actuel
                 ecran.Fermeture();
+                // The closed screen is not closed again if the window closes during the fade.
+                ecran = nouvelEcran;
 
                 // Changement d'écran
                 FadeOut(nouvelEcran);

@@ -131,11 +131,6 @@ public partial class EcranPrincipal : Ecran
 
     public override void OnKeyPress(Key key)
     {
-        if (key == Key.A)
-        {
-            vueModel.TuerJoueur(0);
-            vueModel.TuerJoueur(2);
-        }
         // While the game is not finished, Enter starts it and closes the wait for network
         // connections. Once the game is finished, the next check sends Enter to the end screen
         // instead.
@@ -286,6 +281,8 @@ public partial class EcranPrincipal : Ecran
 
     public override void Fermeture()
     {
+        // The closed screen stops following the view model, which the end screen keeps.
+        vueModel.PropertyChanged -= VueModel_PropertyChanged;
         // reseau can be null, so the network is notified of the end only when one was given.
         if (this.reseau != null)
         {

@@ -23,6 +23,10 @@ namespace HuntToSurvive_IHM.Ecrans.Elements.VueCartes
         /// </summary>
         VMPartie partie;
 
+        /// <summary>
+        /// Vrai pendant une animation de dégâts
+        /// </summary>
+        private bool animationEnCours;
 
         /// <summary>
         /// Le constructeur de la vue d'un monstre
@@ -76,9 +80,14 @@ namespace HuntToSurvive_IHM.Ecrans.Elements.VueCartes
         /// </summary>
         private void AnimationDegat()
         {
-            // Raised here and lowered in FinAnimationDegat, so it stays above zero while any
-            // damage animation runs.
-            partie.NiveauOccupation++;
+            // Raised once here and lowered in FinAnimationDegat, so it stays above zero while any
+            // damage animation runs. A new hit replaces the running animation, whose end never
+            // comes, so the counter is not raised again.
+            if (!animationEnCours)
+            {
+                partie.NiveauOccupation++;
+                animationEnCours = true;
+            }
             DoubleAnimationUsingKeyFrames opacityAnimation = new DoubleAnimationUsingKeyFrames();
             opacityAnimation.KeyFrames.Add(new EasingDoubleKeyFrame(1, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(0.2)))
             {
@@ -104,6 +113,7 @@ namespace HuntToSurvive_IHM.Ecrans.Elements.VueCartes
         /// </summary>
         private void FinAnimationDegat()
         {
+            animationEnCours = false;
             partie.NiveauOccupation--;
             // The death overlay appears only after the damage animation and only at exactly 0
             // points.

@@ -10,8 +10,8 @@ public class RightMarginConverter : IValueConverter
     public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
     {
         // Any non-int value yields a zero margin instead of an exception.
-        int intondeLettres = (value is int) ? (int)value : 0;
-        return new Thickness(0, 0, intondeLettres, 0);
+        int espacement = (value is int) ? (int)value : 0;
+        return new Thickness(0, 0, espacement, 0);
     }
 
     public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

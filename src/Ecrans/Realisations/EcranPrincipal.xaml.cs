@@ -211,8 +211,8 @@ public partial class EcranPrincipal : Ecran
 
         var animation = new DoubleAnimationUsingKeyFrames();
 
-        animation.KeyFrames.Add(new EasingDoubleKeyFrame(0.8, KeyTime.FromTimeSpan(System.TimeSpan.FromSeconds(0.3))) { EasingFunction = new QuadraticEase { EasingMode = System.Windows.Media.Animation.EasingMode.EaseOut } });
-        animation.KeyFrames.Add(new EasingDoubleKeyFrame(0, KeyTime.FromTimeSpan(System.TimeSpan.FromSeconds(1))) { EasingFunction = new QuadraticEase { EasingMode = System.Windows.Media.Animation.EasingMode.EaseIn } });
+        animation.KeyFrames.Add(new EasingDoubleKeyFrame(0.8, KeyTime.FromTimeSpan(System.TimeSpan.FromSeconds(0.3))) { EasingFunction = new QuadraticEase { EasingMode = EasingMode.EaseOut } });
+        animation.KeyFrames.Add(new EasingDoubleKeyFrame(0, KeyTime.FromTimeSpan(System.TimeSpan.FromSeconds(1))) { EasingFunction = new QuadraticEase { EasingMode = EasingMode.EaseIn } });
 
         animation.Completed += (s, e) =>
         {

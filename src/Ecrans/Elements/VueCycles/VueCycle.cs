@@ -56,7 +56,7 @@ namespace HuntToSurvive_IHM.Ecrans.Elements.VueCycles
                    // index non-negative, e.g. with 4 periods and PeriodeActuelle 0 it clears index
                    // 3.
                    periodes[(vueModele.PeriodeActuelle + periodes.Count - 1) % periodes.Count].Desactiver();
-                   periodes[(vueModele.PeriodeActuelle) % periodes.Count].Activer();
+                   periodes[vueModele.PeriodeActuelle % periodes.Count].Activer();
                 }
             });
         }

@@ -82,8 +82,8 @@ public partial class VueJoueur : UserControl
         var animation = new DoubleAnimationUsingKeyFrames();
 
         // Opacity peaks at 0.2 s and fades out by 1.2 s.
-        animation.KeyFrames.Add(new EasingDoubleKeyFrame(1, KeyTime.FromTimeSpan(System.TimeSpan.FromSeconds(0.2))) { EasingFunction = new QuadraticEase { EasingMode = System.Windows.Media.Animation.EasingMode.EaseOut } });
-        animation.KeyFrames.Add(new EasingDoubleKeyFrame(0, KeyTime.FromTimeSpan(System.TimeSpan.FromSeconds(1.2))) { EasingFunction = new QuadraticEase { EasingMode = System.Windows.Media.Animation.EasingMode.EaseIn } });
+        animation.KeyFrames.Add(new EasingDoubleKeyFrame(1, KeyTime.FromTimeSpan(System.TimeSpan.FromSeconds(0.2))) { EasingFunction = new QuadraticEase { EasingMode = EasingMode.EaseOut } });
+        animation.KeyFrames.Add(new EasingDoubleKeyFrame(0, KeyTime.FromTimeSpan(System.TimeSpan.FromSeconds(1.2))) { EasingFunction = new QuadraticEase { EasingMode = EasingMode.EaseIn } });
 
         animation.Completed += (s, e) =>
         {
